@@ -208,8 +208,8 @@ namespace Obmemex.Fg.Service
 
     private bool InitWrappers()
     {
-      _messageProcess.DeInitWrapper(WrapperType.MSSF);
-      _messageProcess.DeInitWrapper(WrapperType.OpenSSL);
+      _messageProcess.DeInitWrapper(WrapperType.Signature);
+      _messageProcess.DeInitWrapper(WrapperType.WebService);
 
       WebServiceSettings ws = new WebServiceSettings();
       SignatureSettings signatureSettings = new SignatureSettings();

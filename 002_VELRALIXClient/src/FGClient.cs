@@ -242,7 +242,7 @@ namespace VELRALIX.Client
         {
             // Both wrappers are released and rebuilt from new settings objects on every start, so
             // edits made since the last run are used.
-            _messageProcess.DeInitWrapper(WrapperType.SGFileWrapper);
+            _messageProcess.DeInitWrapper(WrapperType.Signature);
             _messageProcess.DeInitWrapper(WrapperType.WebService);
 
             var webServiceSettings = new WebServiceSettings();

@@ -26,7 +26,7 @@ namespace VELRALIX.Client.Helpers
             if (!inputPath.Contains(":\\") && !inputPath.StartsWith("\\\\"))
             {
                 string executionPath = Assembly.GetExecutingAssembly().Location;
-                executionPath = executionPath.Substring(0, executionPath.LastIndexOf('\\') + 1);
+                executionPath = Path.GetDirectoryName(executionPath) + Path.DirectorySeparatorChar;
                 inputPath = executionPath + inputPath;
             }
 
@@ -35,8 +35,7 @@ namespace VELRALIX.Client.Helpers
 
         public static string GetFileName(string s)
         {
-            int i = s.LastIndexOf('\\');
-            return s.Substring(i).TrimStart('\\');
+            return Path.GetFileName(s);
         }
 
         public static string GetDirectoryName(string s)
