@@ -1,0 +1,14 @@
+#!/bin/bash
+# Builds all parts and runs all tests: the tests start the stand-in web service themselves and
+# open the client window under Xvfb.
+set -e
+cd "$(dirname "$0")"
+dotnet build VELRALIX.slnx -c Release
+bash stubs/make-certs.sh
+cd tests/bin/Release/net48
+set +e
+MONO_IOMAP=all xvfb-run -a -s "-screen 0 1024x768x24" mono xunit.console.exe VELRALIX.Tests.dll -noshadow -parallel none | tee /tmp/fg-tests.out
+rc=${PIPESTATUS[0]}
+grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' /tmp/fg-tests.out | tail -1 |
+  awk -F'[:,] *' '{ printf "%d passed, %d failed, %d skipped\n", $2 - $4 - $6 - $8, $4 + $6, $8 }'
+exit $rc
