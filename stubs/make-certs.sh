@@ -26,5 +26,9 @@ fi
 TRUST="$HOME/.config/.mono/new-certs/Trust"
 mkdir -p "$TRUST"
 cp ca.pem "$TRUST/$(openssl x509 -noout -subject_hash -in ca.pem).0"
+# A user certificate of an earlier run has the same serial number: only the current one may stay.
+for hash in $(certmgr -list -c My | awk '/Subject Name:/ { mine = /CN=FG test user/ } /Unique Hash:/ && mine { print $3 }'); do
+  certmgr -del -c My "$hash" > /dev/null
+done
 certmgr -add -c -p $PASS My user.pfx > /dev/null
 echo "certificates in $DIR; user certificate $SERIAL installed"
