@@ -198,9 +198,10 @@ namespace VELRALIX.Tests
         }
 
         [Fact]
-        public void FolderButtonTakesTheChosenFolder()
+        public void FolderAndServerCertificateButtonsTakeTheChoice()
         {
             string dir = TestEnv.NewWorkDir(NewName());
+            string cert = Path.Combine(TestEnv.CertDir, "server.cer");
             WithWindow(form =>
             {
                 Get<TabControl>(form, "tcMain").SelectedTab = Get<TabPage>(form, "tpDir");
@@ -208,6 +209,18 @@ namespace VELRALIX.Tests
                 OnDialog(form, dialog => ((Button)Find(dialog, c => c is Button && c.Text == "OK")).PerformClick());
                 Get<Button>(form, "btnSetInput").PerformClick();
                 Assert.Equal(dir, Get<TextBox>(form, "tbInput").Text.TrimEnd('/'));
+
+                Get<OpenFileDialog>(form, "ofdCert").FileName = cert;
+                OnDialog(form, dialog => ((Button)Find(dialog, c => c is Button && c.Text == "Open")).PerformClick());
+                Get<Button>(form, "btnSetServerCert").PerformClick();
+                Assert.Equal(cert, Get<TextBox>(form, "tbServerCertPath").Text);
+
+                // The chosen absolute path serves the signature check.
+                Get<TabControl>(form, "tcMain").SelectedTab = Get<TabPage>(form, "tpMain");
+                Get<Button>(form, "btnWriteCfg").PerformClick();
+                Get<Button>(form, "btnManualProcessing").PerformClick();
+                Assert.True(LogShows(form, "Signature initialized."));
+                TestEnv.WaitIdle(Get<MessageProcess>(form, "_messageProcess"), true);
             });
         }
     }

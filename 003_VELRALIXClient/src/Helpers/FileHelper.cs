@@ -23,7 +23,7 @@ namespace VELRALIX.Client.Helpers
 
         public static string GetFullFilePath(string inputPath)
         {
-            if (!inputPath.Contains(":\\") && !inputPath.StartsWith("\\\\"))
+            if (!inputPath.Contains(":\\") && !inputPath.StartsWith("\\\\") && !inputPath.StartsWith("/"))
             {
                 string executionPath = Assembly.GetExecutingAssembly().Location;
                 executionPath = Path.GetDirectoryName(executionPath) + Path.DirectorySeparatorChar;
