@@ -16,7 +16,7 @@ namespace VELRALIX.Tests
     {
         private static string NewName() => "c" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@node";
 
-        private static List<string> Pass(string dir)
+        private static List<string> Pass()
         {
             var log = new List<string>();
             var process = TestEnv.NewProcess(log);
@@ -31,12 +31,12 @@ namespace VELRALIX.Tests
             string receiver = NewName(), sender = NewName();
             string senderDir = TestEnv.NewWorkDir(sender);
             TestEnv.WriteFile(senderDir, "out/" + receiver + "/note.txt", "hello");
-            Pass(senderDir);
+            Pass();
             Assert.False(File.Exists(Path.Combine(senderDir, "out", receiver, "note.txt")));
             Assert.Equal("hello", File.ReadAllText(Path.Combine(senderDir, "sent", receiver, "note.txt")));
 
             string receiverDir = TestEnv.NewWorkDir(receiver);
-            var log = Pass(receiverDir);
+            var log = Pass();
             Assert.Contains("Messages to receive: 1", log);
             Assert.Equal("hello", File.ReadAllText(Path.Combine(receiverDir, "in", sender, "note.txt")));
             var cms = new SignedCms();
@@ -44,7 +44,7 @@ namespace VELRALIX.Tests
             Assert.Equal("hello", Encoding.UTF8.GetString(cms.ContentInfo.Content));
 
             // Delivery was confirmed, so the message is no longer new.
-            Assert.Contains("Messages to receive: 0", Pass(receiverDir));
+            Assert.Contains("Messages to receive: 0", Pass());
         }
 
         [Fact]
@@ -54,7 +54,7 @@ namespace VELRALIX.Tests
             string dated = "sent/" + DateTime.Now.ToString("yyyy_MM_dd") + "/";
             TestEnv.WriteFile(dir, dated + "empty.txt", "older");
             TestEnv.WriteFile(dir, "out/" + NewName() + "/empty.txt", "");
-            Assert.Contains("The file holds no data.", Pass(dir));
+            Assert.Contains("The file holds no data.", Pass());
             Assert.True(File.Exists(Path.Combine(dir, dated + "0_empty.txt")));
             Assert.Equal("older", File.ReadAllText(Path.Combine(dir, dated + "empty.txt")));
         }
@@ -64,10 +64,10 @@ namespace VELRALIX.Tests
         {
             string receiver = NewName();
             TestEnv.WriteFile(TestEnv.NewWorkDir(NewName()), "out/" + receiver + "/a.txt", "data");
-            Pass(Directory.GetCurrentDirectory());
+            Pass();
 
             string dir = TestEnv.NewWorkDir(receiver, ("ServerCertFile", @"..\..\..\..\stubs\certs\user.pem"));
-            Assert.Contains("Decoding error: The message is not signed with the server certificate.", Pass(dir));
+            Assert.Contains("Decoding error: The message is not signed with the server certificate.", Pass());
             Assert.False(Directory.Exists(Path.Combine(dir, "in")) && Directory.GetFiles(Path.Combine(dir, "in"), "*", SearchOption.AllDirectories).Length > 0);
         }
 
@@ -89,7 +89,7 @@ namespace VELRALIX.Tests
             string dir = TestEnv.NewWorkDir(NewName(), ("ServiceEndPoint", "http://fgstub.test/"), ("IsProxyAccess", "True"),
                                             ("ProxyAddress", "127.0.0.1"), ("ProxyPort", ((IPEndPoint)proxy.LocalEndpoint).Port.ToString()));
             TestEnv.WriteFile(dir, "out/" + receiver + "/a.txt", "data");
-            var log = Pass(dir);
+            var log = Pass();
             Assert.True(accepted.Wait(5000));
             Assert.StartsWith("POST http://fgstub.test/", requestLine);
             Assert.Contains(log, l => l.StartsWith("Web service call error"));

@@ -70,11 +70,6 @@ namespace StubServer
             }) { IsBackground = true }.Start();
         }
 
-        public void Stop()
-        {
-            _listener.Close();
-        }
-
         private void Handle(HttpListenerContext context)
         {
             XElement request;
