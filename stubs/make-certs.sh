@@ -15,7 +15,11 @@ if [ ! -f user.pfx ]; then
     -keyout ca.key -out ca.pem
   for name in server user; do
     [ $name = user ] && serial=0x$SERIAL || serial=0x$(openssl rand -hex 8)
-    openssl req -newkey rsa:2048 -nodes -subj "/CN=FG test $name" -keyout $name.key -out $name.csr
+    # Mono's PKCS#12 import drops a key with a short D, DP, DQ or InverseQ (top byte zero): make another.
+    until openssl req -newkey rsa:2048 -nodes -subj "/CN=FG test $name" -keyout $name.key -out $name.csr &&
+      openssl rsa -in $name.key -traditional -outform der | openssl asn1parse -inform der | awk '/INTEGER/ {
+        sub(/.* l= */, ""); l[++n] = $0 + 0 } END { exit !(l[4] >= 256 && l[7] >= 128 && l[8] >= 128 && l[9] >= 128) }'
+    do :; done
     printf 'basicConstraints=CA:FALSE\nkeyUsage=digitalSignature,nonRepudiation\n' > $name.ext
     openssl x509 -req -in $name.csr -CA ca.pem -CAkey ca.key -set_serial $serial -days 7300 \
       -extfile $name.ext -out $name.pem
