@@ -118,26 +118,23 @@ namespace StubServer
             Func<string, string> text = name => (string)request.Element(Ns + name);
             XName result = Ns + (op + "Result");
 
-            if (op == "GetMessagesByPeriod")
-            {
-                if (Verify(binary("sign")) == null)
-                    return BadSignature;
-                var start = text("startDate") == null ? DateTime.MinValue : XmlConvert.ToDateTime(text("startDate"), XmlDateTimeSerializationMode.Local);
-                var end = text("endDate") == null ? DateTime.MaxValue : XmlConvert.ToDateTime(text("endDate"), XmlDateTimeSerializationMode.Local);
-                response.Add(Items(result, _messages.Where(m => m.SentTo == text("service") && m.Time >= start && m.Time <= end).Select(m => m.Id)));
-                return 0;
-            }
-
             if (op == "SendMessage")
                 return Store(binary("header"), binary("data"), response, result);
 
             // Every other operation carries one signed item first: the sign or the message id.
-            byte[] first = Verify(binary(op == "GetNewMessages" ? "sign" : "signedId"));
+            byte[] first = Verify(binary(op == "GetNewMessages" || op == "GetMessagesByPeriod" ? "sign" : "signedId"));
             if (first == null)
                 return BadSignature;
             if (op == "GetNewMessages")
             {
                 response.Add(Items(result, _messages.Where(m => m.SentTo == text("service") && !m.Confirmed).Select(m => m.Id)));
+                return 0;
+            }
+            if (op == "GetMessagesByPeriod")
+            {
+                var start = text("startDate") == null ? DateTime.MinValue : XmlConvert.ToDateTime(text("startDate"), XmlDateTimeSerializationMode.Local);
+                var end = text("endDate") == null ? DateTime.MaxValue : XmlConvert.ToDateTime(text("endDate"), XmlDateTimeSerializationMode.Local);
+                response.Add(Items(result, _messages.Where(m => m.SentTo == text("service") && m.Time >= start && m.Time <= end).Select(m => m.Id)));
                 return 0;
             }
 
