@@ -14,8 +14,6 @@ namespace VELRALIX.Tests
     [Collection("static settings")]
     public class ProcessingTests
     {
-        private static string NewName() => "c" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@node";
-
         private static List<string> Pass()
         {
             var log = new List<string>();
@@ -28,7 +26,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void SentFileIsReceivedByItsAddresseeAndConfirmed()
         {
-            string receiver = NewName(), sender = NewName();
+            string receiver = TestEnv.NewName(), sender = TestEnv.NewName();
             string senderDir = TestEnv.NewWorkDir(sender);
             TestEnv.WriteFile(senderDir, "out/" + receiver + "/note.txt", "hello");
             Pass();
@@ -50,10 +48,10 @@ namespace VELRALIX.Tests
         [Fact]
         public void EmptyFileIsMovedToDateFolderUnderUniqueName()
         {
-            string dir = TestEnv.NewWorkDir(NewName(), ("IsRollDate", "True"));
+            string dir = TestEnv.NewWorkDir(TestEnv.NewName(), ("IsRollDate", "True"));
             string dated = "sent/" + DateTime.Now.ToString("yyyy_MM_dd") + "/";
             TestEnv.WriteFile(dir, dated + "empty.txt", "older");
-            TestEnv.WriteFile(dir, "out/" + NewName() + "/empty.txt", "");
+            TestEnv.WriteFile(dir, "out/" + TestEnv.NewName() + "/empty.txt", "");
             Assert.Contains("The file holds no data.", Pass());
             Assert.True(File.Exists(Path.Combine(dir, dated + "0_empty.txt")));
             Assert.Equal("older", File.ReadAllText(Path.Combine(dir, dated + "empty.txt")));
@@ -62,8 +60,8 @@ namespace VELRALIX.Tests
         [Fact]
         public void MessageNotSignedByServerCertificateIsNotWritten()
         {
-            string receiver = NewName();
-            TestEnv.WriteFile(TestEnv.NewWorkDir(NewName()), "out/" + receiver + "/a.txt", "data");
+            string receiver = TestEnv.NewName();
+            TestEnv.WriteFile(TestEnv.NewWorkDir(TestEnv.NewName()), "out/" + receiver + "/a.txt", "data");
             Pass();
 
             string dir = TestEnv.NewWorkDir(receiver, ("ServerCertFile", @"..\..\..\..\stubs\certs\user.pem"));
@@ -85,8 +83,8 @@ namespace VELRALIX.Tests
                     requestLine = new StreamReader(client.GetStream()).ReadLine();
                 proxy.Stop();
             });
-            string receiver = NewName();
-            string dir = TestEnv.NewWorkDir(NewName(), ("ServiceEndPoint", "http://fgstub.test/"), ("IsProxyAccess", "True"),
+            string receiver = TestEnv.NewName();
+            string dir = TestEnv.NewWorkDir(TestEnv.NewName(), ("ServiceEndPoint", "http://fgstub.test/"), ("IsProxyAccess", "True"),
                                             ("ProxyAddress", "127.0.0.1"), ("ProxyPort", ((IPEndPoint)proxy.LocalEndpoint).Port.ToString()));
             TestEnv.WriteFile(dir, "out/" + receiver + "/a.txt", "data");
             var log = Pass();
@@ -99,7 +97,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void MissingUserCertificateStopsWrapperSetup()
         {
-            TestEnv.NewWorkDir(NewName(), ("UserCertNum", "0102"));
+            TestEnv.NewWorkDir(TestEnv.NewName(), ("UserCertNum", "0102"));
             var log = new List<string>();
             var process = TestEnv.NewProcess(log);
             process.Finish();
@@ -110,8 +108,8 @@ namespace VELRALIX.Tests
         [Fact]
         public void WebServiceCallsCheckSignaturesKeysAndPeriods()
         {
-            string receiver = NewName();
-            TestEnv.NewWorkDir(NewName());
+            string receiver = TestEnv.NewName();
+            TestEnv.NewWorkDir(TestEnv.NewName());
             AppSettings.LoadSettings("config.xml");
             var signature = new SignatureWrapper();
             var service = new WebServiceWrapper();

@@ -12,7 +12,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void RunsWithWorkdirUntilStopped()
         {
-            string name = "s" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@node";
+            string name = TestEnv.NewName();
             string dir = TestEnv.NewWorkDir(name, ("TimerInterval", "1"));
             TestEnv.WriteFile(dir, "out/" + name + "/report.txt", "to myself");
             Directory.SetCurrentDirectory(Path.GetTempPath());

@@ -34,6 +34,11 @@ namespace VELRALIX.Tests
             return server;
         }
 
+        /// <summary>
+        /// A client name no other test uses, so that each test sees only its own messages.
+        /// </summary>
+        public static string NewName() => "c" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@node";
+
         public static int FreePort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);

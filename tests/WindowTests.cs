@@ -18,8 +18,6 @@ namespace VELRALIX.Tests
     [Collection("static settings")]
     public class WindowTests
     {
-        private static string NewName() => "w" + Guid.NewGuid().ToString("N").Substring(0, 8) + "@node";
-
         private static T Get<T>(Form form, string name) =>
             (T)typeof(FgClient).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form);
 
@@ -45,7 +43,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void StartsWithConfigInItsLanguage()
         {
-            string name = NewName();
+            string name = TestEnv.NewName();
             TestEnv.NewWorkDir(name);
             WithWindow(form =>
             {
@@ -59,14 +57,14 @@ namespace VELRALIX.Tests
         [Fact]
         public void StartsWithoutConfigAndSaysSo()
         {
-            File.Delete(Path.Combine(TestEnv.NewWorkDir(NewName()), "config.xml"));
+            File.Delete(Path.Combine(TestEnv.NewWorkDir(TestEnv.NewName()), "config.xml"));
             WithWindow(form => Assert.True(LogShows(form, "Не удалось загрузить конфигурацию.")));
         }
 
         [Fact]
         public void SavesEveryFieldAndLoadsThemBack()
         {
-            string dir = TestEnv.NewWorkDir(NewName());
+            string dir = TestEnv.NewWorkDir(TestEnv.NewName());
             WithWindow(form =>
             {
                 Get<TextBox>(form, "tbClientName").Text = "saved@node";
@@ -92,7 +90,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void LanguageBoxRelabelsTheForm()
         {
-            TestEnv.NewWorkDir(NewName());
+            TestEnv.NewWorkDir(TestEnv.NewName());
             WithWindow(form =>
             {
                 Get<ComboBox>(form, "cbLanguage").SelectedIndex = 0;
@@ -107,7 +105,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void ManualProcessingSendsAndReceivesWithLog()
         {
-            string name = NewName();
+            string name = TestEnv.NewName();
             string dir = TestEnv.NewWorkDir(name);
             TestEnv.WriteFile(dir, "out/" + name + "/m.txt", "manual");
             WithWindow(form =>
@@ -124,7 +122,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void StartsAndStopsAutomaticProcessing()
         {
-            TestEnv.NewWorkDir(NewName());
+            TestEnv.NewWorkDir(TestEnv.NewName());
             MessageProcess process = null;
             WithWindow(form =>
             {
@@ -145,7 +143,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void SystemProxyBoxLocksManualProxyFields()
         {
-            TestEnv.NewWorkDir(NewName());
+            TestEnv.NewWorkDir(TestEnv.NewName());
             WithWindow(form =>
             {
                 var system = Get<CheckBox>(form, "cbUseDefaultProxySettings");
@@ -182,7 +180,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void FindCertificatePutsTheChosenSerialIntoTheForm()
         {
-            TestEnv.NewWorkDir(NewName());
+            TestEnv.NewWorkDir(TestEnv.NewName());
             WithWindow(form =>
             {
                 Get<TextBox>(form, "tbUserCertNum").Text = "";
@@ -200,7 +198,7 @@ namespace VELRALIX.Tests
         [Fact]
         public void FolderAndServerCertificateButtonsTakeTheChoice()
         {
-            string dir = TestEnv.NewWorkDir(NewName());
+            string dir = TestEnv.NewWorkDir(TestEnv.NewName());
             string cert = Path.Combine(TestEnv.CertDir, "server.cer");
             WithWindow(form =>
             {
