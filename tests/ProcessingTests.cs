@@ -6,6 +6,7 @@ namespace VELRALIX.Tests
     using System.Net;
     using System.Net.Sockets;
     using System.Security.Cryptography.Pkcs;
+    using System.Security.Cryptography.X509Certificates;
     using System.Text;
     using VELRALIX.Client.Settings;
     using VELRALIX.Client.Wrappers;
@@ -67,6 +68,40 @@ namespace VELRALIX.Tests
             string dir = TestEnv.NewWorkDir(receiver, ("ServerCertFile", @"..\..\..\..\stubs\certs\user.pem"));
             Assert.Contains("Decoding error: The message is not signed with the server certificate.", Pass());
             Assert.False(Directory.Exists(Path.Combine(dir, "in")) && Directory.GetFiles(Path.Combine(dir, "in"), "*", SearchOption.AllDirectories).Length > 0);
+        }
+
+        [Fact]
+        public void ServerSignatureThatCarriesItsCertificateChainIsAccepted()
+        {
+            TestEnv.NewWorkDir(TestEnv.NewName());
+            AppSettings.LoadSettings("config.xml");
+            var signature = new SignatureWrapper();
+            Assert.True(signature.Init(new SignatureSettings(), out _));
+            var signer = new CmsSigner(new X509Certificate2(Path.Combine(TestEnv.CertDir, "server.pfx"), "test"));
+            signer.Certificates.Add(new X509Certificate2(Path.Combine(TestEnv.CertDir, "ca.pem")));
+            var cms = new SignedCms(new ContentInfo(new byte[] { 1, 2, 3 }));
+            cms.ComputeSignature(signer, true);
+            Assert.Equal(new byte[] { 1, 2, 3 }, signature.DecodeSignedData(cms.Encode(), out string error));
+            Assert.Equal("", error);
+        }
+
+        [Fact]
+        public void FailedPassDoesNotStopTheNextOne()
+        {
+            string receiver = TestEnv.NewName(), sender = TestEnv.NewName();
+            TestEnv.WriteFile(TestEnv.NewWorkDir(sender), "out/" + receiver + "/a.txt", "data");
+            Pass();
+
+            // A file where the sender's incoming folder belongs makes the first pass throw.
+            string dir = TestEnv.NewWorkDir(receiver);
+            TestEnv.WriteFile(dir, "in/" + sender, "in the way");
+            var log = new List<string>();
+            var process = TestEnv.NewProcess(log);
+            TestEnv.RunPass(process, log);
+            File.Delete(Path.Combine(dir, "in", sender));
+            TestEnv.RunPass(process, log);
+            process.Finish();
+            Assert.Equal("data", File.ReadAllText(Path.Combine(dir, "in", sender, "a.txt")));
         }
 
         [Fact]

@@ -140,6 +140,7 @@ namespace VELRALIX.Client.Helpers
             catch (Exception ex)
             {
                 error = ex.Message;
+                return string.Empty;
             }
 
             return uniqueFileName;

@@ -40,6 +40,7 @@ namespace VELRALIX.Client.Helpers
             try
             {
                 signedCms.Decode(signedData);
+                signedCms.CheckSignature(true);
             }
             catch (CryptographicException ex)
             {
@@ -102,7 +103,7 @@ namespace VELRALIX.Client.Helpers
             }
 
             error = string.Empty;
-            X509Certificate2 temp = signedCms.Certificates[signedCms.Certificates.Count - 1];
+            X509Certificate2 temp = signedCms.SignerInfos.Count > 0 ? signedCms.SignerInfos[0].Certificate : null;
 
             signedCms = null;
             return temp;

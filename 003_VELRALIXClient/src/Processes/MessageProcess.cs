@@ -142,6 +142,7 @@ namespace VELRALIX.Client.Processes
                 if (this.m_stop)
                 {
                     this.StopAutomaticProcessing();
+                    break;
                 }
                 try
                 {
@@ -150,6 +151,7 @@ namespace VELRALIX.Client.Processes
                 catch (Exception ex)
                 {
                     this.WriteLog(ex.Message);
+                    this.isProcessing = false;
                     if (AppSettings.IsStopOnCriticalError)
                     {
                         this.StopAutomaticProcessing();

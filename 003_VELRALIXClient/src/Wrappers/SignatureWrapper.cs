@@ -57,8 +57,8 @@ namespace VELRALIX.Client.Wrappers
         }
 
         /// <summary>
-        /// Data is decoded only when its embedded certificate carries the server certificate's
-        /// serial number. Otherwise this returns null with the mismatch error.
+        /// Data is decoded only when its signer's certificate is the server certificate and the
+        /// signature checks out. Otherwise this returns null with the mismatch or decoding error.
         /// </summary>
         public byte[] DecodeSignedData(byte[] signedData, out string error)
         {
@@ -72,9 +72,9 @@ namespace VELRALIX.Client.Wrappers
         bool CheckCertificate(byte[] signedData, out string error)
         {
             var signCert = SignatureHelper.GetCertificate(signedData, out error);
-            // A certificate counts as the server's when the serial numbers are equal. Finding no
+            // A certificate counts as the server's when the thumbprints are equal. Finding no
             // certificate also counts as a mismatch.
-            if (signCert == null || signCert.SerialNumber != _serverCert.SerialNumber)
+            if (signCert == null || signCert.Thumbprint != _serverCert.Thumbprint)
             {
                 error = ResourceProvider.GetString("CERTMISMATCH");
                 return false;
@@ -84,7 +84,7 @@ namespace VELRALIX.Client.Wrappers
         }
 
         /// <summary>
-        /// Returns the first certificate stored in the CMS message. Returns null with an error when
+        /// Returns the signer's certificate stored in the CMS message. Returns null with an error when
         /// decoding fails or no certificate is stored.
         /// </summary>
         public X509Certificate2 GetCertificate(byte[] signedData, out string error)
@@ -105,7 +105,7 @@ namespace VELRALIX.Client.Wrappers
                 return null;
             }
             error = string.Empty;
-            return signedCms.Certificates[0];
+            return signedCms.SignerInfos.Count > 0 ? signedCms.SignerInfos[0].Certificate : null;
         }
     }
 }
