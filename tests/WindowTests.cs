@@ -55,6 +55,13 @@ namespace VELRALIX.Tests
         }
 
         [Fact]
+        public void StartsWithIntervalAboveTheSpinnersRange()
+        {
+            TestEnv.NewWorkDir(TestEnv.NewName(), ("TimerInterval", "1200"));
+            WithWindow(form => Assert.Equal(600, Get<NumericUpDown>(form, "nudTimerInterval").Value));
+        }
+
+        [Fact]
         public void StartsWithoutConfigAndSaysSo()
         {
             File.Delete(Path.Combine(TestEnv.NewWorkDir(TestEnv.NewName()), "config.xml"));

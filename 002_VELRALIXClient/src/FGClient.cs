@@ -184,7 +184,7 @@ namespace VELRALIX.Client
                 tbSent.Text = AppSettings.SentDir;
                 tbUserCertNum.Text = AppSettings.UserCertNum;
                 tbServiceEndPoint.Text = AppSettings.ServiceEndPoint;
-                nudTimerInterval.Value = AppSettings.TimerInterval;
+                nudTimerInterval.Value = Math.Min(AppSettings.TimerInterval, nudTimerInterval.Maximum);
 
                 if (AppSettings.IsUserCert)
                     rbUserCert.Checked = true;
@@ -370,8 +370,9 @@ namespace VELRALIX.Client
             }
             catch
             {
-                // Если это не получилось, пытаемся хотя бы записать в GUI-лог и на диск
-                tbLog.AppendText(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + sLogData + Environment.NewLine);
+                // Если это не получилось, пытаемся хотя бы записать на диск и, из потока окна, в GUI-лог
+                if (!tbLog.IsDisposed && !tbLog.InvokeRequired)
+                    tbLog.AppendText(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff ") + sLogData + Environment.NewLine);
 
                 if (!LogWrapper.IsInited)
                 {
