@@ -33,6 +33,17 @@ namespace VELRALIX.Tests
         }
 
         [Fact]
+        public void StopBeforeTheWorkBeginsEndsTheRun()
+        {
+            string dir = TestEnv.NewWorkDir(TestEnv.NewName());
+            var service = new FgService(new string[0]);
+            service.StopConsole();
+            var thread = new Thread(() => service.RunConsole(new[] { "-workdir=" + dir })) { IsBackground = true };
+            thread.Start();
+            Assert.True(thread.Join(10000));
+        }
+
+        [Fact]
         public void EndsWithoutWorkdir()
         {
             var output = new StringWriter();

@@ -14,7 +14,7 @@ namespace Obmemex.Fg.Service
   public partial class FgService : ServiceBase, IDisposable
   {
     private string _workDirectory;
-    private ManualResetEvent _stopWork;
+    private ManualResetEvent _stopWork = new ManualResetEvent(false);
     private MessageProcess _messageProcess;
 
     private void ParseArgs(string[] args)
@@ -94,9 +94,10 @@ namespace Obmemex.Fg.Service
     {
       try
       {
-        // Before Run has created these fields, or after the event is disposed, this throws and the
+        // Before Run has created the process there is nothing to finish, and the event set here
+        // ends Run as soon as it gets to wait. After the event is disposed, this throws and the
         // empty catch absorbs it.
-        _messageProcess.Finish();
+        _messageProcess?.Finish();
         _stopWork.Set();
 
         WriteLog("Stop service signal received.");
@@ -187,7 +188,7 @@ namespace Obmemex.Fg.Service
         }
 
         // Process will run automatically on time
-        using (_stopWork = new ManualResetEvent(false))
+        using (_stopWork)
         {
           // TimerInterval is in seconds; 30 becomes 30000 ms.
           _messageProcess.StartAutomaticProcessing(AppSettings.TimerInterval * 1000);
