@@ -1,6 +1,4 @@
 using System;
-using System.Security.Cryptography;
-using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
 using VELRALIX.Client.Helpers;
 using VELRALIX.Client.Resources;
@@ -89,23 +87,7 @@ namespace VELRALIX.Client.Wrappers
         /// </summary>
         public X509Certificate2 GetCertificate(byte[] signedData, out string error)
         {
-            var signedCms = new SignedCms();
-            try
-            {
-                signedCms.Decode(signedData);
-            }
-            catch (CryptographicException ex)
-            {
-                error = ex.Message.Replace("\r\n", "");
-                return null;
-            }
-            if (signedCms.Certificates.Count == 0)
-            {
-                error = ResourceProvider.GetString("CERTNOTFOUND");
-                return null;
-            }
-            error = string.Empty;
-            return signedCms.SignerInfos.Count > 0 ? signedCms.SignerInfos[0].Certificate : null;
+            return SignatureHelper.GetCertificate(signedData, out error);
         }
     }
 }
