@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.ServiceProcess;
 using System.Runtime.InteropServices;
 
@@ -47,8 +46,6 @@ namespace Obmemex.Fg.Service
         {
           // The handler leaves e.Cancel false, so the process ends once StopConsole returns.
           Console.CancelKeyPress += new ConsoleCancelEventHandler(Console_CancelKeyPress);
-
-          Process currentProcess = Process.GetCurrentProcess();
 
           using (_fg = new FgService(args))
           {

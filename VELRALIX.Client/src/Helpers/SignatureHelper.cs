@@ -12,14 +12,14 @@ namespace VELRALIX.Client.Helpers
         public static byte[] CreateSignedData(byte[] originData, X509Certificate2 certificate, bool detached, out string error)
         {
             SignedCms signedCms = new SignedCms(new ContentInfo(originData), detached);
-            var singer = new CmsSigner
+            var signer = new CmsSigner
             {
                 Certificate = certificate
             };
 
             try
             {
-                signedCms.ComputeSignature(singer, !Environment.UserInteractive);
+                signedCms.ComputeSignature(signer, !Environment.UserInteractive);
             }
             catch(CryptographicException ex)
             {
@@ -118,9 +118,7 @@ namespace VELRALIX.Client.Helpers
                 try
                 {
                     X509Certificate2Collection xCol = store.Certificates;
-                    X509Certificate2Collection collection;
-
-                    collection = X509Certificate2UI.SelectFromCollection(xCol, ResourceProvider.GetString("CHOOSECERT"), ResourceProvider.GetString("CHOOSECERTEX"), X509SelectionFlag.SingleSelection);
+                    X509Certificate2Collection collection = X509Certificate2UI.SelectFromCollection(xCol, ResourceProvider.GetString("CHOOSECERT"), ResourceProvider.GetString("CHOOSECERTEX"), X509SelectionFlag.SingleSelection);
                     return collection[0].SerialNumber;
                 }
                 catch

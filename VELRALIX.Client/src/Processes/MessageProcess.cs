@@ -471,7 +471,7 @@ namespace VELRALIX.Client.Processes
             foreach (byte[] originId in ids)
             {
                 // Создаем подписанный дайжест одного конкретного идентификатора
-                byte[] singledId = this.signatureWrapper.CreateSignedData(originId, out error);
+                byte[] signedOriginId = this.signatureWrapper.CreateSignedData(originId, out error);
                 if (!string.IsNullOrEmpty(error))
                 {
                     this.WriteLog(ResourceProvider.GetString("SIGNERROR"), error);
@@ -479,7 +479,7 @@ namespace VELRALIX.Client.Processes
                 }
 
                 // Вызываем метод получения обозначенного данными сообщения
-                byte[][] messages = this.webServiceWrapper.GetMessageById(singledId, out errorCode);
+                byte[][] messages = this.webServiceWrapper.GetMessageById(signedOriginId, out errorCode);
                 if (messages == null)
                 {
                     this.WriteLog(ResourceProvider.GetString("WEBSERVICECALLERROR"), ResourceProvider.GetString(string.Format("ERRORCODE_{0}", errorCode)));
@@ -542,7 +542,7 @@ namespace VELRALIX.Client.Processes
                     continue;
                 }
                 // Сохраняем подписанное сообщение, при наличии настройки
-                else if (AppSettings.IsSaveSignedMessage && string.IsNullOrEmpty(this.GetSignedMessage(singledId, header)))
+                else if (AppSettings.IsSaveSignedMessage && string.IsNullOrEmpty(this.GetSignedMessage(signedOriginId, header)))
                 {
                     this.WriteLog(ResourceProvider.GetString("WRITEERROR"), outputFileName, "SignedMessages");
                     continue;
@@ -556,7 +556,7 @@ namespace VELRALIX.Client.Processes
                 if (header.isGuarantee == 1)
                 {
                     // Создаем подписанный ключ подтверждения
-                    byte[] singledKey = this.signatureWrapper.CreateSignedData(Guid.Parse(header.confirmKey).ToByteArray(), out error);
+                    byte[] signedKey = this.signatureWrapper.CreateSignedData(Guid.Parse(header.confirmKey).ToByteArray(), out error);
                     if (!string.IsNullOrEmpty(error))
                     {
                         this.WriteLog(ResourceProvider.GetString("SIGNERROR"), error);
@@ -564,7 +564,7 @@ namespace VELRALIX.Client.Processes
                     }
 
                     // Подтверждаем доставку
-                    if (!this.webServiceWrapper.ConfirmDelivery(singledId, singledKey, out errorCode))
+                    if (!this.webServiceWrapper.ConfirmDelivery(signedOriginId, signedKey, out errorCode))
                     {
                         this.WriteLog(ResourceProvider.GetString("WEBSERVICECALLERROR"), ResourceProvider.GetString(string.Format("ERRORCODE_{0}", errorCode)));
                         this.WriteLog(ResourceProvider.GetString("CONFIRMDELIVERYERROR"));

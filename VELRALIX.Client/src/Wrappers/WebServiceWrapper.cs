@@ -148,8 +148,8 @@ namespace VELRALIX.Client.Wrappers
 
         public byte[][] GetSignedMessage(byte[] signedId, out int errorCode)
         {
-            bool isExecExcepiion;
-            return _obmemex.GetSenderSignById(signedId, out errorCode, out isExecExcepiion);
+            bool isExecException;
+            return _obmemex.GetSenderSignById(signedId, out errorCode, out isExecException);
         }
     }
 }
